@@ -13,7 +13,8 @@ public class ZENDAZAManager
 {
     public static ZENDAZAManager Instance { get; } = new ZENDAZAManager();
 
-    public bool isShowTreasureChest = true;
+    // The SDK's switch for the chest; SHOW_TREASURE_CHEST=0 in the environment turns it off.
+    public bool isShowTreasureChest = Environment.GetEnvironmentVariable("SHOW_TREASURE_CHEST") != "0";
     public bool isHelperBannerShown { get; private set; }
 
     public void ShowHelperBannerView()

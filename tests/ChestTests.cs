@@ -43,4 +43,47 @@ public class ChestTests
         Assert.Equal("恭喜你获得" + paid[0] + "金币", shown);
         Assert.False(Active("TreasureChest/BG") || Active("TreasureChest/TreatureBG") || Active("TreasureChest/TreatureOpenBG"));
     }
+
+    [Fact]
+    public void GiveUpClosesOnlyAfterTheDelayAndPaysNothing()
+    {
+        TreasureChestManager.Instance.ShowTreature(paid.Add);
+        Program.Wait(1.9f);
+        Assert.False(Program.Click("TreasureChest/TreatureBG/CloseBtn"));
+
+        Program.Wait(0.2f);
+        Assert.True(Program.Click("TreasureChest/TreatureBG/CloseBtn"));
+
+        Assert.Empty(paid);
+        Assert.False(Active("TreasureChest/BG") || Active("TreasureChest/TreatureBG"));
+        Assert.True(ZENDAZAManager.Instance.isHelperBannerShown);
+    }
+
+    [Fact]
+    public void SwitchedOffChestShowsNothing()
+    {
+        ZENDAZAManager.Instance.isShowTreasureChest = false;
+        try
+        {
+            TreasureChestManager.Instance.ShowTreature(paid.Add);
+            Assert.False(Active("TreasureChest/BG") || Active("TreasureChest/TreatureBG"));
+        }
+        finally
+        {
+            ZENDAZAManager.Instance.isShowTreasureChest = true;
+        }
+    }
+
+    [Fact]
+    public void CoinRollReachesBothEnds()
+    {
+        TreasureChestManager.Instance.minGetCoinNum = 7;
+        TreasureChestManager.Instance.maxGetCoinNum = 8;
+        for (int i = 0; i < 40; i++)
+        {
+            TapUntilOpen();
+            Program.Click("TreasureChest/TreatureOpenBG/CrazyClickBtn");
+        }
+        Assert.Equal(new[] { 7, 8 }, new SortedSet<int>(paid));
+    }
 }

@@ -160,8 +160,8 @@ namespace CWExtension
 
             if (currentFillValue >= canGetTreatureValue)
             {
-                // The int overload excludes the maximum, so 50 to 100 gives 50..99.
-                getCoinNum = Random.Range(minGetCoinNum, maxGetCoinNum);
+                // The int overload excludes its maximum, so + 1 lets maxGetCoinNum be given too.
+                getCoinNum = Random.Range(minGetCoinNum, maxGetCoinNum + 1);
                 getCoinText.text = "恭喜你获得" + getCoinNum + "金币";
 
                 // The banner comes back as soon as the chest opens, whatever
