@@ -119,8 +119,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
+        public static float time => (float)Host.now;
     }
 
     /// <summary>The engine's part: the live components, running coroutines and the frame loop.</summary>
@@ -130,14 +129,12 @@ namespace UnityEngine
 
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Routine> routines = new List<Routine>();
-        private static double now;
+        internal static double now;
 
         /// <summary>One frame: moves Time on, calls Update on active, enabled scripts, resumes due coroutines, steps tweens.</summary>
         public static void Frame(float seconds)
         {
             now += seconds;
-            Time.time = (float)now;
-            Time.deltaTime = seconds;
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
             {
                 if (script.enabled && script.gameObject.activeInHierarchy)
@@ -233,10 +230,11 @@ namespace UnityEngine
         public static void Quit() => quitting?.Invoke();
     }
 
-    /// <summary>Saved values, read from a text file of key=value lines.</summary>
+    /// <summary>Saved values, read once from a text file of key=value lines.</summary>
     public static class PlayerPrefs
     {
-        public static string FilePath = "PlayerPrefs.txt";
+        private const string FilePath = "PlayerPrefs.txt";
+        private static Dictionary<string, string> saved;
 
         public static int GetInt(string key, int defaultValue) =>
             Read(key) is string value ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
@@ -246,12 +244,18 @@ namespace UnityEngine
 
         private static string Read(string key)
         {
-            if (!File.Exists(FilePath))
+            if (saved == null)
             {
-                return null;
+                saved = new Dictionary<string, string>();
+                foreach (string[] pair in File.Exists(FilePath) ? File.ReadLines(FilePath).Select(line => line.Split('=', 2)) : new string[0][])
+                {
+                    if (pair.Length == 2)
+                    {
+                        saved[pair[0].Trim()] = pair[1].Trim();
+                    }
+                }
             }
-            return File.ReadLines(FilePath).Select(line => line.Split('=', 2))
-                .LastOrDefault(pair => pair.Length == 2 && pair[0].Trim() == key)?[1].Trim();
+            return saved.GetValueOrDefault(key);
         }
     }
 
