@@ -20,7 +20,6 @@ public class UIPop : MonoBehaviour
         if (num == 4 || num == 5)
         {
             //Set UI of this Popup
-            WLSDKManager.Instance.ShowNativeInterstitial();
             // Set on every open so the slider matches the saved sound level.
             PopupObjs[num].transform.Find("Inbox").Find("SoundSlider").GetComponent<Slider>().value = Entity.IsSoundSave;
         }
@@ -149,7 +148,7 @@ public class UIPop : MonoBehaviour
         text.Add("If you're having trouble playing games, check the blanks at the bottom.");
         text.Add("Compare your ranking with your friends!");
 
-        PopupObjs[2].transform.Find("Inbox").Find("TextTip").GetComponent<Text>().text = "返回主页";
+        PopupObjs[2].transform.Find("Inbox").Find("TextTip").GetComponent<Text>().text = text[Random.Range(0, text.Count)];
 
     }
 }

@@ -220,8 +220,9 @@ namespace CWExtension
             treatureOpenBG.gameObject.SetActive(false);
             isClickStatus = true;
 
-            // Started by name, so the coroutine method must keep this name. Each call starts its
-            // own timer, and a timer from an earlier call is not stopped.
+            // Started by name, so the coroutine method must keep this name. A timer from an earlier
+            // call is stopped first, so it can't show the close button early in this showing.
+            StopCoroutine("DelayShowCloseBtn");
             StartCoroutine("DelayShowCloseBtn");
         }
 
