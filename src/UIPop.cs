@@ -20,6 +20,7 @@ public class UIPop : MonoBehaviour
         if (num == 4 || num == 5)
         {
             //Set UI of this Popup
+            WLSDKManager.Instance.ShowNativeInterstitial();
             // Set on every open so the slider matches the saved sound level.
             PopupObjs[num].transform.Find("Inbox").Find("SoundSlider").GetComponent<Slider>().value = Entity.IsSoundSave;
         }
@@ -36,7 +37,6 @@ public class UIPop : MonoBehaviour
         bg.DOFade(0, 0);
         inbox.DOScale(Vector3.zero, 0);
         PopupObjs[num].SetActive(true);
-        WLSDKManager.Instance.ShowNativeInterstitial();
 
         bg.DOFade(0.7f, OpenSpeed).SetEase(Ease.OutBack);
         // The countdown only starts once the open animation has finished.

@@ -23,18 +23,18 @@ public class UIPopTests
     {
         StringWriter output = new StringWriter();
         Console.SetOut(output);
-        pop.OpenPopup(3);
+        pop.OpenPopup(4);
         Program.Wait(0.3f);
         Assert.Contains("plays PopupOpen", output.ToString());
         Assert.Contains("interstitial", output.ToString());
-        Assert.Equal(0.7f, Program.Find("UIPop/Popup3/BG").GetComponent<Image>().color.a);
-        Assert.Equal(1f, Scale("UIPop/Popup3/Inbox"));
+        Assert.Equal(0.7f, Program.Find("UIPop/Popup4/BG").GetComponent<Image>().color.a);
+        Assert.Equal(1f, Scale("UIPop/Popup4/Inbox"));
 
-        pop.ClosePopup(3);
+        pop.ClosePopup(4);
         Program.Wait(0.2f);
-        Assert.True(Program.Find("UIPop/Popup3").activeSelf);
+        Assert.True(Program.Find("UIPop/Popup4").activeSelf);
         Program.Wait(0.05f);
-        Assert.False(Program.Find("UIPop/Popup3").activeSelf);
+        Assert.False(Program.Find("UIPop/Popup4").activeSelf);
     }
 
     [Fact]
