@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CWExtension;
 
 namespace CWExtension
 {
@@ -104,8 +103,7 @@ namespace CWExtension
 
                 // Moves the image 80% of the way to the target each frame, e.g. 0.5 toward 0.3
                 // gives 0.34.
-                float tempV = Mathf.Lerp(treatureLightImg.fillAmount, currentFillValue, 0.8f);
-                treatureLightImg.fillAmount = tempV;
+                treatureLightImg.fillAmount = Mathf.Lerp(treatureLightImg.fillAmount, currentFillValue, 0.8f);
 
             }
         }
