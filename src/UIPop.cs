@@ -110,18 +110,18 @@ public class UIPop : MonoBehaviour
         SingletonComponent<SoundManager>.Instance.SystemSound(index); //소리 출력 (번호)
         Debug.Log("UIPop.OnClickSound()响应点击");
     }
-    public void OnceClickProtector(Button obj)
+    public void OnceClickProtector(Button button)
     {
         // Only the Button component is disabled, so the button stays visible but ignores taps for
         // 0.5 s.
-        obj.enabled = false;
-        StartCoroutine(EnableButton(obj));
+        button.enabled = false;
+        StartCoroutine(EnableButton(button));
         Debug.Log("UIPop.OnceClickProtector()响应点击");
     }
-    IEnumerator EnableButton(Button obj)
+    IEnumerator EnableButton(Button button)
     {
         yield return new WaitForSeconds(0.5f);
-        obj.enabled = true;
+        button.enabled = true;
         
     }
     public void AppQuit()
@@ -131,8 +131,7 @@ public class UIPop : MonoBehaviour
 
     private void Tip_Text()
     {
-        List<string> text;
-        text = new List<string>();
+        List<string> text = new List<string>();
         text.Add("Continue the combo by using the blocks that will come up next");
         text.Add("Combo can get bigger points than you think!");
         text.Add("The TNT block is powerful enough to change the flow of the game!");
